@@ -211,18 +211,17 @@ public class Levelcomplete : MonoBehaviour {
 	private void showRating()
 	{
 		
-		// Medal bands by elapsed seconds: under 30 gives Gold with 500+500, over 30 and under 120
-		// gives Silver with 200+200, and over 120 gives Bronze with 100+100. Exactly 30 or 120
-		// matches no band, so the flags stay false and levelscore keeps its previous static value.
+		// Medal bands by elapsed seconds: under 30 gives Gold with 500+500, 30 and under 120
+		// gives Silver with 200+200, and 120 or more gives Bronze with 100+100.
 		_totalSecs =Math.Abs(JControlledCar.timeseconds);
 		print("min 1 obj there=="+selectlevel.goodscount+"=bonus X 100=");
 		// Each item of goods still held is worth 100, so 3 goods give 300.
 		goodsscore = selectlevel.goodscount*100;
 		
-		if (_totalSecs>30 && _totalSecs <120) { 
+		if (_totalSecs>=30 && _totalSecs <120) { 
 			draw2Stars = true;levelscore=200; timebonus =200;	medalname ="Silver";
 		}
-		else if (_totalSecs>120) 
+		else if (_totalSecs>=120) 
 		{draw1Stars=true;	medalname ="Bronze";levelscore=100;	timebonus =100;
 			
 		}

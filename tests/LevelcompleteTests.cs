@@ -47,7 +47,7 @@ public class LevelcompleteTests {
 	[InlineData(25, 1000, "medalgold")]
 	[InlineData(60, 400, "medalsilver")]
 	[InlineData(150, 200, "medalbronze")]
-	[InlineData(30, 0, null)]
+	[InlineData(30, 400, "medalsilver")]
 	public void Medal_bands_give_their_score_and_slide_in_their_medal_alone(float seconds, int score, string medal) {
 		Complete(1, seconds, 0);
 		Assert.Equal(score, PlayerPrefs.GetInt(gameEnum.Score));
