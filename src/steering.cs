@@ -46,10 +46,9 @@ public class steering : MonoBehaviour {
 			print("value of angle"+angle);
 		}
 		else if (Input.GetMouseButtonUp(0)) {
-			float magg=0.1f;
 			// Releasing anywhere snaps the wheel back to almost straight ahead rather than to
 			// exactly zero.
-			angle = magg;
+			angle = 0.1f;
 			rotating = false;
 		}
 
