@@ -72,7 +72,7 @@ public class Levelcomplete : MonoBehaviour {
 		// guiControl.ydashval and guiControl.zval, which buttoncalculations sets from that
 		// element's own inset against a 1280×480 reference, so each call must come right before
 		// its own pixelInset assignment.
-		background = GameObject.Find("BG").guiTexture;									guiControl.buttoncalculations(background.gameObject.guiTexture.pixelInset.width , background.gameObject.guiTexture.pixelInset.height, 1280, 480);		background.pixelInset 			= 	new Rect (0,0,(float)Screen.width,(float)Screen.height);
+		background = GameObject.Find("BG").guiTexture;									guiControl.buttoncalculations(background.gameObject.guiTexture.pixelInset.width , background.gameObject.guiTexture.pixelInset.height, 1280, 480);		background.pixelInset 			= 	new Rect (0,0,Screen.width,Screen.height);
 		lcbox = GameObject.Find("lcbox").guiTexture;									guiControl.buttoncalculations(lcbox.gameObject.guiTexture.pixelInset.width , lcbox.gameObject.guiTexture.pixelInset.height, 1280, 480);		lcbox.pixelInset 			= 	new Rect (0,0,Screen.width/guiControl.ydashval,Screen.width/guiControl.zval);
 		title  = GameObject.Find("title").guiTexture;									guiControl.buttoncalculations(title.gameObject.guiTexture.pixelInset.width , title.gameObject.guiTexture.pixelInset.height, 1280, 480);		title.pixelInset 				= 	new Rect (0,0,Screen.width/guiControl.ydashval,Screen.width/guiControl.zval);
 		next = GameObject.Find("nextlevel").guiTexture;	 								guiControl.buttoncalculations(next.gameObject.guiTexture.pixelInset.width , next.gameObject.guiTexture.pixelInset.height, 1280, 480);		next.pixelInset 				= 	new Rect (0,0,Screen.width/guiControl.ydashval,Screen.width/guiControl.zval);
