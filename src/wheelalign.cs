@@ -13,14 +13,14 @@ public class wheelalign : MonoBehaviour {
 	void Update () {
 	
 		RaycastHit hit;
-		Vector3 RayDirection = corresponding.transform.TransformPoint(corresponding.center);
+		Vector3 rayOrigin = corresponding.transform.TransformPoint(corresponding.center);
 		// Casts down from the collider centre over suspension travel plus radius. On a hit, the
 		// wheel mesh rests one radius above the ground point; otherwise it hangs at full
 		// suspension extension.
-		if(Physics.Raycast(RayDirection,-corresponding.transform.up,out hit,corresponding.suspensionDistance+corresponding.radius)){
+		if(Physics.Raycast(rayOrigin,-corresponding.transform.up,out hit,corresponding.suspensionDistance+corresponding.radius)){
 			transform.position =hit.point+ corresponding.transform.up*corresponding.radius;
 		}else{
-			transform.position = RayDirection-(corresponding.transform.up*corresponding.suspensionDistance);
+			transform.position = rayOrigin-(corresponding.transform.up*corresponding.suspensionDistance);
 		}
 		// rpm × 360° / 60 s = rpm × 6 degrees per second, accumulated each frame as spin about the
 		// local x axis.
